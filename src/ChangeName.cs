@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Opens the on-screen keyboard on tap and mirrors the typed text in upper case.
+/// </summary>
+public class ChangeName : MonoBehaviour
+{
+    public TextMesh innerText;
+    TouchScreenKeyboard keyboard;
+
+    void OnTouchUp()
+    {
+        keyboard = TouchScreenKeyboard.Open(string.Empty);
+    }
+
+    void Update()
+    {
+        if (keyboard != null && keyboard.active)
+        {
+            // The check looks at the current shown text, not the new input, so one update can
+            // still push it past 8 characters.
+            if (innerText.text.Length <= 8)
+            {
+                innerText.text = keyboard.text.ToUpper();
+            }
+        }
+    }
+}

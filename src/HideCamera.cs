@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HideCamera : MonoBehaviour
+{
+    public MoveSmoothBetween targetCamera;
+
+    void OnTouchUp()
+    {
+        targetCamera.Hide();
+    }
+}

@@ -17,9 +17,7 @@ public class ChangeName : MonoBehaviour
     {
         if (keyboard != null && keyboard.active)
         {
-            // The check looks at the current shown text, not the new input, so one update can
-            // still push it past 8 characters.
-            if (innerText.text.Length <= 8)
+            if (keyboard.text.Length <= 8)
             {
                 innerText.text = keyboard.text.ToUpper();
             }

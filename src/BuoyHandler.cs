@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BuoyHandler : MonoBehaviour {
+
+	public void CleanUp () {
+		Destroy(gameObject);
+	}
+}

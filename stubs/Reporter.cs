@@ -10,7 +10,16 @@ public class Reporter : MonoBehaviour
 
 	void Awake()
 	{
-		Application.logMessageReceived += (condition, stackTrace, type) => messages.Add(type + ": " + condition);
+		Application.logMessageReceived += Keep;
+	}
+
+	// A viewer destroyed with its scene stops listening, so reloads don't pile up listeners.
+	void Keep(string condition, string stackTrace, LogType type)
+	{
+		if (this == null)
+			Application.logMessageReceived -= Keep;
+		else
+			messages.Add(type + ": " + condition);
 	}
 
 	public void OnGUIDraw()

@@ -62,7 +62,7 @@ namespace UnityEngine
 					behaviour.started = true;
 					behaviour.Call("Start");
 				}
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in objects)
 			{
 				Rigidbody body = go.GetComponent<Rigidbody>();
 				if (body != null && go.activeInHierarchy)

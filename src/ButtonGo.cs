@@ -58,6 +58,7 @@ public class ButtonGo : MonoBehaviour {
 			// counted.
 			if(boatCount >= 3){
 					PlayerPrefs.SetInt ("Unlocker", 2);
+					Unlocker = true;
 					AchievementChecker.instance.Show();
 			}
 			}

@@ -49,9 +49,9 @@ public class ExtrasManager : MonoBehaviour
     void GetCurrent()
     {
         smallImage.gameObject.SetActive(false);
-        // Equipped state is restored only after something has been bought at least once. The saved
+        // Equipped state is restored only once something has been bought and equipped. The saved
         // index must be a valid extras index.
-        if (PlayerPrefs.GetInt("hasOnceBought") == 1)
+        if (PlayerPrefs.GetInt("hasOnceBought") == 1 && PlayerPrefs.HasKey("currentSelect"))
         {
             CURRENTSELECT = PlayerPrefs.GetInt("currentSelect");
             currentExtra = CURRENTSELECT;

@@ -40,7 +40,7 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The setters write to PlayerPrefs straight away. The field defaults are replaced in Awake.
+    /// The setters write to PlayerPrefs straight away. Awake keeps the defaults until one is saved.
     /// </summary>
     private int _speedExtra = 3;
     [HideInInspector]
@@ -158,12 +158,12 @@ public class GameManager : MonoBehaviour
 
     void Awake()
     {
-        // Missing keys load as empty or 0, which overrides the field defaults of 3 and 2.
+        // A missing control loads as empty; missing stats keep the field defaults of 3 and 2.
         inputControl = PlayerPrefs.GetString("inputControl");
 
-        speedExtra = PlayerPrefs.GetInt("speedExtra");
+        speedExtra = PlayerPrefs.GetInt("speedExtra", _speedExtra);
         healthExtra = PlayerPrefs.GetInt("healthExtra");
-        boostExtra = PlayerPrefs.GetInt("boostExtra");
+        boostExtra = PlayerPrefs.GetInt("boostExtra", _boostExtra);
     }
 
     void Start()

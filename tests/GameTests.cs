@@ -100,7 +100,8 @@ public class GameTests : IDisposable
 		Assert.NotNull(Find("Lock"));
 		Assert.Equal("100", Text("Boat Cost"));
 		Assert.Equal("STORM", Text("Boat Name"));
-		Assert.Equal(3, Bar("Speed Bar").Count);
+		Assert.Equal(6, Bar("Speed Bar").Count);
+		Assert.Equal(5, Bar("Boost Bar").Count);
 		Run("swipe left", "swipe left");
 		Assert.Null(Find("Right Arrow"));
 		Run("swipe right", "swipe right");
@@ -159,6 +160,11 @@ public class GameTests : IDisposable
 	public void AccessoriesAreBoughtThenEquippedIntoTheStatsAndBars()
 	{
 		Play();
+		Game.totalCoins = 80;
+		Run("tap Accessories", "tap Armor", "tap Buy");
+		Program.Start();
+		Play();
+		Assert.Null(Find("Equipped"));
 		Run("tap Accessories", "tap Turbo", "tap Buy");
 		Assert.Equal(0, PlayerPrefs.GetInt("Turbo"));
 

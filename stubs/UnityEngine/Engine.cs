@@ -143,10 +143,11 @@ namespace UnityEngine
 	{
 		static Dictionary<string, object> values = new Dictionary<string, object>();
 
-		public static int GetInt(string key) { object value; return values.TryGetValue(key, out value) && value is int ? (int)value : 0; }
+		public static int GetInt(string key, int defaultValue = 0) { object value; return values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue; }
 		public static string GetString(string key) { object value; return values.TryGetValue(key, out value) && value is string ? (string)value : string.Empty; }
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
+		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
 	}
 

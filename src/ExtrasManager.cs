@@ -123,7 +123,7 @@ public class ExtrasManager : MonoBehaviour
     {
         for (int i = 0; i < extras.Length; i++)
         {
-            extras[i].bought = PlayerPrefs.GetInt(extras[i].keyName) >= 1 ? true : false;
+            extras[i].bought = PlayerPrefs.GetInt(extras[i].keyName) >= 1;
         }
         ColorAccessories();
     }

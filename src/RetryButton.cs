@@ -25,7 +25,7 @@ public class RetryButton : MonoBehaviour
     {
         GameObject player = GameObject.FindWithTag("Player");
         player.GetComponent<Floater>().onRamp = false;
-        player.transform.position = new Vector3(0, 0, 0);
+        player.transform.position = Vector3.zero;
         // Zeroing velocity stops carried momentum from the run that just ended.
         player.GetComponent<Rigidbody>().velocity = Vector3.zero;
         player.GetComponent<WorldSpawner>().Reset();

@@ -28,7 +28,7 @@ public class StatBar : MonoBehaviour
 	/// </summary>
 	public void SetStats(int value, int extra)
     {
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < bar.Length; i++)
         {
             bar[i].color = Color.white;
             bar[i].GetComponent<Renderer>().enabled = false;

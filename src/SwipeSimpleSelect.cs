@@ -102,7 +102,7 @@ public class SwipeSimpleSelect : MonoBehaviour
     {
         // Eases toward 0.1 left of the boat at a rate of deltaTime * 10, so at 60 fps it covers
         // about a sixth of the gap each frame.
-        transform.localPosition = new Vector3(Mathf.Lerp(transform.position.x, boats[currentSelect].transform.position.x - 0.1f, Time.deltaTime * 10f * 1f), 2.65f, -10f);
+        transform.localPosition = new Vector3(Mathf.Lerp(transform.position.x, boats[currentSelect].transform.position.x - 0.1f, Time.deltaTime * 10f), 2.65f, -10f);
     }
 
     public void SetLock()

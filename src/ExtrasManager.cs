@@ -13,7 +13,7 @@ public class ExtrasManager : MonoBehaviour
 
     SpriteRenderer render;
     Vector3 size;
-    Vector3 achieSize;
+    Vector3 tileSize;
 
     SpriteRenderer descr;
     public SpriteRenderer smallImage;
@@ -38,12 +38,12 @@ public class ExtrasManager : MonoBehaviour
         render = GetComponent<SpriteRenderer>();
         size = render.bounds.size;
         // Each tile is square, a quarter of the panel's height.
-        achieSize = new Vector3(size.y / 4f, size.y / 4f, 0f);
+        tileSize = new Vector3(size.y / 4f, size.y / 4f, 0f);
 
         CreateVisuals(3, 4);
         CreateInfo();
         GetCurrent();
-        CheckComplete();
+        LoadBought();
     }
 
     void GetCurrent()
@@ -55,7 +55,7 @@ public class ExtrasManager : MonoBehaviour
         {
             CURRENTSELECT = PlayerPrefs.GetInt("currentSelect");
             currentExtra = CURRENTSELECT;
-            // Select runs here before CheckComplete loads bought flags, so it sees them all as
+            // Select runs here before LoadBought reads the bought flags, so it sees them all as
             // false.
             Select(extras[CURRENTSELECT].keyName);
             smallImage.sprite = extras[CURRENTSELECT].icon;
@@ -77,11 +77,11 @@ public class ExtrasManager : MonoBehaviour
 
     void CreateVisuals(int rowWidth, int rowHeight)
     {
-        float width = achieSize.x;
+        float width = tileSize.x;
         // Starts one tile left of the first column, so the first step lands at -width. The three
         // columns are at -w, 0 and +w.
-        float xPos = 0 - achieSize.x - width;
-        float height = achieSize.y;
+        float xPos = 0 - tileSize.x - width;
+        float height = tileSize.y;
 
         // Each row first steps down one tile, so row 0 ends up at size.y/2 - height/3.
         float yPos = size.y / 2f + height / 1.5f;
@@ -115,11 +115,11 @@ public class ExtrasManager : MonoBehaviour
             }
 
             // x goes back to the left edge for the next row.
-            xPos = 0 - achieSize.x - width;
+            xPos = 0 - tileSize.x - width;
         }
     }
 
-    void CheckComplete()
+    void LoadBought()
     {
         for (int i = 0; i < extras.Length; i++)
         {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the dreamlo top scores, then the saved player's own entry. once counts the steps: 0 is top
+/// Shows the dreamlo top scores, then the saved player's own entry. step counts the steps: 0 is top
 /// list, 1 is own entry, 2 is done.
 /// </summary>
 public class LeaderboardManager : MonoBehaviour
@@ -17,7 +17,7 @@ public class LeaderboardManager : MonoBehaviour
     dreamloLeaderBoard dl;
 	System.Collections.Generic.List<dreamloLeaderBoard.Score> scoreList;
 
-    private int once = 0;
+    private int step = 0;
 
     void Start()
     {
@@ -45,7 +45,7 @@ public class LeaderboardManager : MonoBehaviour
 	
     void Update()
     {
-        if(once == 1)
+        if(step == 1)
         {
             if (dl.highScores != string.Empty)
             {
@@ -53,17 +53,17 @@ public class LeaderboardManager : MonoBehaviour
 
                 // Shows the last entry in the list. A single-player query is expected to return
                 // one.
-                foreach (dreamloLeaderBoard.Score scoreString in scoreList)
+                foreach (dreamloLeaderBoard.Score entry in scoreList)
                 {
-                    playerName.text = Clean(scoreString.playerName.ToUpper());
+                    playerName.text = Clean(entry.playerName.ToUpper());
                     playerName.GetComponent<Renderer>().enabled = true;
-                    playerScore.text = scoreString.score.ToString().ToUpper();
+                    playerScore.text = entry.score.ToString().ToUpper();
                     playerScore.GetComponent<Renderer>().enabled = true;
                 }
-                once++;
+                step++;
             }
         }
-        else if(once == 0)
+        else if(step == 0)
         {
             if (dl.highScores != string.Empty)
             {
@@ -71,15 +71,15 @@ public class LeaderboardManager : MonoBehaviour
                 scoreList = dl.ToListHighToLow();
                 int i = 0;
                 // Fills at most 10 rows. A longer list runs past the arrays.
-                foreach (dreamloLeaderBoard.Score scoreString in scoreList)
+                foreach (dreamloLeaderBoard.Score entry in scoreList)
                 {
-                    playerNames[i].text = Clean(scoreString.playerName.ToUpper());
+                    playerNames[i].text = Clean(entry.playerName.ToUpper());
                     playerNames[i].GetComponent<Renderer>().enabled = true;
-                    playerScores[i].text = scoreString.score.ToString().ToUpper();
+                    playerScores[i].text = entry.score.ToString().ToUpper();
                     playerScores[i].GetComponent<Renderer>().enabled = true;
                     i++;
                 }
-                once++;
+                step++;
 
                 string name = PlayerPrefs.GetString("playerName");
                 if (name != string.Empty && name != "NAME")

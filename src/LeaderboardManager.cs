@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows the dreamlo top scores, then the saved player's own entry. step counts the steps: 0 is top
-/// list, 1 is own entry, 2 is done.
+/// Shows the dreamlo top scores, then the saved player's own entry. step is the stage reached: 0 is
+/// top list, 1 is own entry, 2 is done.
 /// </summary>
 public class LeaderboardManager : MonoBehaviour
 {
